@@ -65,6 +65,8 @@ public class Game_Manager : MonoBehaviour
         loseText = winningUI.transform.Find("Text_Losses").GetComponent<Text>();
         tookWinningAmt = false;
         tm.gameStarted = false;
+        tm.currentTurn = 1;
+        tm.calledOnce = false;
         stopCheckingForWinner = false;
         waitingForPlayers = false;
         calledOnce = false;
@@ -95,7 +97,7 @@ public class Game_Manager : MonoBehaviour
             }
             else if (tm.gameStarted && allPs.Length < 2)
             {
-                GoogleMobileAdsDemoScript.instance.Des();
+                AdMob_Manager.instance.HideBanner();
                 winningUI.SetActive(true);
                 greetText.text = "Congratulations!";
                 Debug.Log("winnning amount 3421");
@@ -140,6 +142,7 @@ public class Game_Manager : MonoBehaviour
                         {
                             Debug.Log("Now all players have picked colors , so game must begin!");
                             waitingForPlayers = false;
+                            tm.gameStarted = true;
                         }
                     }
                 }
@@ -152,7 +155,7 @@ public class Game_Manager : MonoBehaviour
                     {
                         Debug.Log("wonconditioncheck");
                         winningUI.SetActive(true);
-                        GoogleMobileAdsDemoScript.instance.Des();
+                        AdMob_Manager.instance.HideBanner();
                         if (ns.syncColor == ourPlayer.GetComponent<Network_Synchronization>().syncColor)
                         {
                             greetText.text = "Congratulations!";
@@ -183,7 +186,7 @@ public class Game_Manager : MonoBehaviour
                                 z = z + bettingAmt;
                                 Debug.Log("We loss " + bettingAmt);
                                 tookWinningAmt = true;
-                                PlayerPrefs.SetInt("PL_Loss", z);
+                                PlayerPrefs.SetInt("PL_Money", z);
                             }
                         }
                         winText.text = PlayerPrefs.GetInt("PL_Wins" ).ToString();
@@ -202,7 +205,7 @@ public class Game_Manager : MonoBehaviour
             {
                 Debug.Log("last 2 player");
                 winningUI.SetActive(true);
-                GoogleMobileAdsDemoScript.instance.Des();
+                AdMob_Manager.instance.HideBanner();
                 if (!tookWinningAmt)
                 {
                     greetText.text = "Congratulations!";
@@ -237,6 +240,7 @@ public class Game_Manager : MonoBehaviour
                         {
                             Debug.Log("Now all players have picked colors , so game must begin!");
                             waitingForPlayers = false;
+                            tm.gameStarted = true;
                         }
                     }
                 }
@@ -251,7 +255,7 @@ public class Game_Manager : MonoBehaviour
                     {
                         Debug.Log("stopchecking");
                         winningUI.SetActive(true);
-                        GoogleMobileAdsDemoScript.instance.Des();
+                        AdMob_Manager.instance.HideBanner();
                         if (ns.syncColor == ourPlayer.GetComponent<Network_Synchronization>().syncColor)
                         {
                             greetText.text = "Congratulations!";
@@ -280,7 +284,7 @@ public class Game_Manager : MonoBehaviour
                                 x = x + bettingAmt;
                                 Debug.Log("We loss " + bettingAmt );
                                 tookWinningAmt = true;
-                                PlayerPrefs.SetInt("PL_Loss", x);
+                                PlayerPrefs.SetInt("PL_Money", x);
                             }
                         }
                         winText.text =  PlayerPrefs.GetInt("PL_Wins").ToString();

@@ -88,14 +88,14 @@ public class Network_Synchronization : Photon.MonoBehaviour {
 
 			{
                 // Arenas rotate on each hosted match: the stored index is used now, then the next
-                // one is saved. Example: 3 is used, then 0 is stored.
+                // one is saved. Example: 2, the last arena, is used, then 0 is stored.
                 syncArena = PlayerPrefs.GetInt("last_Arena_Online");
                 print("-------------> "+ syncArena);
 				myPM.SetArena(syncArena);
 				int ia = syncArena + 1;
 				Debug.Log("last arean online");
 
-				if (ia == 4)
+				if (ia == 3)
 					ia = 0;
 
                 PlayerPrefs.SetInt("last_Arena_Online",ia);

@@ -8,19 +8,19 @@ public class Win_character_select : MonoBehaviour
     void OnEnable()
     {
         // Any other arena name leaves every child in its previous active state.
-        if(Arena_Manager.instance.SelectedArena == "Graveyard")
+        if(Online_positions.instance.Arena_name == "Graveyard")
         {
             transform.GetChild(0).gameObject.SetActive(true);
             transform.GetChild(1).gameObject.SetActive(false);
             transform.GetChild(2).gameObject.SetActive(false);
         }
-        else if(Arena_Manager.instance.SelectedArena == "Road")
+        else if(Online_positions.instance.Arena_name == "Road")
         {
             transform.GetChild(0).gameObject.SetActive(false);
             transform.GetChild(1).gameObject.SetActive(true);
             transform.GetChild(2).gameObject.SetActive(false);
         }
-        else if(Arena_Manager.instance.SelectedArena == "Forest")
+        else if(Online_positions.instance.Arena_name == "Forest")
         {
             transform.GetChild(0).gameObject.SetActive(false);
             transform.GetChild(1).gameObject.SetActive(false);

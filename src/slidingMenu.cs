@@ -95,9 +95,7 @@ public class slidingMenu : MonoBehaviour {
             levelIcons[7].transform.localScale = Vector3.Lerp(levelIcons[7].transform.localScale, new Vector3(1f, 1f, 1f), 0.1f);
         }
 
-        else if(myScrollBar.GetComponent<Scrollbar>().value >= 0.88f && myScrollBar.GetComponent<Scrollbar>().value < 1f) {
-            // A value of exactly 1 matches no band, so at the far right end no icon is changed and
-            // all keep their last scale.
+        else if(myScrollBar.GetComponent<Scrollbar>().value >= 0.88f && myScrollBar.GetComponent<Scrollbar>().value <= 1f) {
             levelIcons[7].transform.localScale = Vector3.Lerp(levelIcons[7].transform.localScale, new Vector3(1.2f, 1.2f, 1.2f), 1f);
             levelIcons[0].transform.localScale = Vector3.Lerp(levelIcons[0].transform.localScale, new Vector3(1f, 1f, 1f), 0.1f);
             levelIcons[1].transform.localScale = Vector3.Lerp(levelIcons[1].transform.localScale, new Vector3(1f, 1f, 1f), 0.1f);
