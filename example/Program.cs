@@ -93,7 +93,9 @@ public static class Program
         o.Append("panels: ").AppendJoin(", ", scene.panels.Where(p => p.activeInHierarchy).Select(p => p.name)).Append('\n');
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>()) o.Append("text ").Append(t.name).Append(": ").Append(t.text).Append('\n');
         o.Append("images: ").AppendJoin(", ", UnityEngine.Object.FindObjectsOfType<Image>().Select(i =>
-            i.name + " " + (i.fillAmount < 1f ? "fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "scale " + i.transform.localScale.x.ToString("0.00", CultureInfo.InvariantCulture)))).Append('\n');
+            i.name + (i.sprite ? $" picture {i.sprite.texture.width}x{i.sprite.texture.height}" : "") + " " + (i.fillAmount < 1f ? "fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "scale " + i.transform.localScale.x.ToString("0.00", CultureInfo.InvariantCulture)))).Append('\n');
+        if (PhotonNetwork.room != null)
+            o.Append("room: ").AppendJoin(", ", PhotonNetwork.playerList.Select(p => p.NickName)).Append($"; {UnityEngine.Object.FindObjectsOfType<PhotonView>().Count(v => v.name.StartsWith("Physics Box"))} Physics Box\n");
         o.Append("buttons: ").AppendJoin(", ", scene.buttons.Where(b => b.Value.gameObject.activeInHierarchy && b.Value.interactable).Select(b => b.Key)).Append('\n');
         if (scene.board.gameObject.activeInHierarchy)
         {

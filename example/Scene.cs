@@ -363,7 +363,7 @@ public class Scene
         Txt("Text_Wins", win);
         Txt("Text_Losses", win);
         GameObject winner = Obj("Winner", win);
-        foreach (string arena in new[] { "Graveyard", "Road", "Forest" }) Obj(arena + " Winner", winner, false);
+        foreach (string arena in new[] { "Graveyard", "Road", "Forest" }) Panel(arena + " Winner", winner, false);
         winner.AddComponent<Win_character_select>();
         PositionAccArena podium = Obj("Podium", win).AddComponent<PositionAccArena>();
         GameObject podiumSpots = Obj("Podium Spots", podium.gameObject);

@@ -15,12 +15,12 @@ public class PlayersTests
         using var bob = new Player("{\"PL_Money\": 1000, \"PL_Name\": \"Bob\"}", port);
         bob.Type("wait 1", "press Online", "press Fee 100", "press 2 Players", "wait 2", "press Blue");
         string annScreen = ann.ShowUntil("text Blue Name: Bob", "text Turn: Red's Turn", "arena: Road");
-        string bobScreen = bob.ShowUntil("text Red Name: Ann", "text Blue Name: Bob", "text Turn: Red's Turn", "arena: Road");
+        string bobScreen = bob.ShowUntil("text Red Name: Ann", "text Blue Name: Bob", "text Turn: Red's Turn", "arena: Road", "room: Ann, Bob; 6 Physics Box");
         Assert.DoesNotContain("Waiting Screen", annScreen);
         Assert.DoesNotContain("Waiting Screen", bobScreen);
 
         using var cid = new Player("{\"PL_Money\": 1000, \"PL_Name\": \"Cid\"}", port);
         cid.Type("press Online", "press Fee 100", "press 2 Players", "wait 1", "press Red");
-        Assert.DoesNotContain("Ann", cid.ShowUntil("text Red Name: Cid", "text Text: Waiting For other players"));
+        Assert.DoesNotContain("Ann", cid.ShowUntil("text Red Name: Cid", "text Text: Waiting For other players", "room: Cid; 6 Physics Box"));
     }
 }

@@ -40,13 +40,14 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
-        protected void Load(string unit)
+        protected void Load(string unit, Action shown = null)
         {
             adUnitId = unit;
             loaded = false;
             EngineLoop.later.Enqueue(() =>
             {
                 loaded = !string.IsNullOrEmpty(unit);
+                if (loaded) shown?.Invoke();
                 if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
                 else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No ad unit id" });
             });
@@ -71,12 +72,14 @@ namespace GoogleMobileAds.Api
         public void Destroy() => Console.WriteLine("[Ads] interstitial " + adUnitId + " destroyed");
     }
 
+    /// <summary>A loaded banner shows at once; a newer one takes the place of the banner on screen.</summary>
     public class BannerView : Ad
     {
+        static bool onScreen;
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
-        public void LoadAd(AdRequest request) => Load(adUnitId);
-        public void Show() => Console.WriteLine("[Ads] banner " + adUnitId + " shown");
-        public void Destroy() => Console.WriteLine("[Ads] banner " + adUnitId + " destroyed");
+        public void LoadAd(AdRequest request) => Load(adUnitId, () => { if (!onScreen) Show(); });
+        public void Show() { onScreen = true; Console.WriteLine("[Ads] banner " + adUnitId + " shown at the bottom"); }
+        public void Destroy() { onScreen = false; Console.WriteLine("[Ads] banner " + adUnitId + " destroyed"); }
     }
 
     public class RewardBasedVideoAd : Ad
