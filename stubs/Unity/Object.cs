@@ -25,8 +25,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object =>
             EngineLoop.components.Where(c => c.gameObject.activeInHierarchy).OfType<T>().ToArray();
-        public static GameObject Instantiate(GameObject original) =>
-            EngineLoop.Spawn(original, original.transform.localPosition, original.transform.localRotation, null);
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) =>
             EngineLoop.Spawn(original, position, rotation, null);
     }

@@ -32,7 +32,7 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static bool clicked, clickPending;
-        public static Vector3 mousePosition { get; set; }
+        public static Vector3 mousePosition { get; private set; }
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetMouseButtonDown(int button) => button == 0 && clicked;
         public static void SetKey(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
