@@ -71,6 +71,7 @@ public class MatchTests
         // A 3 passes the turn; blue has no token out, so its roll passes it back.
         World.Until(() => tm.currentTurn == 2, "blue's turn");
         Assert.False(tm.rollDiceBTN.interactable);
+        World.Until(() => bob.Show().Contains(", Roll, Roll Dice,"), "blue's roll buttons");
         bob.Type("hold 1", "press Roll");
         World.Until(() => tm.currentTurn == 1 && me.currentStatus == Status.rollDice, "red's turn again", 20f);
 
@@ -93,7 +94,8 @@ public class MatchTests
         Assert.Equal("Congratulations!", gm.winningUI.transform.Find("Text_Greeting").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(5, PlayerPrefs.GetInt("PL_Wins"));
         Assert.Equal(1100, PlayerPrefs.GetInt("PL_Money"));
-        bob.ShowUntil("text Text_Greeting: Sorry!", "text Text_Losses: 4", "coins 1000, wins 0, losses 4");
+        World.Until(() => bob.Show().Contains("text Text_Greeting: Sorry!\ntext Text_Wins: 0\ntext Text_Losses: 4"), "the other player's loss");
+        Assert.Contains("coins 1000, wins 0, losses 4", bob.Show());
     }
 
     static void Roll(Turn_Synchronization me, int face)

@@ -79,6 +79,7 @@ sealed class Player : IDisposable
         File.WriteAllText(file, prefs);
         var start = new ProcessStartInfo("dotnet", $"\"{typeof(Scene).Assembly.Location}\" --prefs {file} --port {port}")
         { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+        foreach (string setting in new[] { "UNITY_LOG_FILE", "FB_FIRST_NAME", "PLAYERPREFS_FILE", "PHOTON_PORT" }) start.Environment.Remove(setting);
         if (extraEnv != null) start.Environment[extraEnv.Split('=')[0]] = extraEnv.Split('=')[1];
         process = Process.Start(start);
         process.OutputDataReceived += (s, e) => { lock (output) output.Add(e.Data); };
