@@ -61,8 +61,9 @@ public class Turn_Synchronization : Photon.MonoBehaviour
             Transform[] pieces = Pieces(myNS.syncColor);
             for (int p = 0; p < 4; p++)
             {
-                pieces[p].GetComponent<Goti_Status>().actionPhase = CanMove(p);
-                canMove |= CanMove(p);
+                bool movable = CanMove(p);
+                pieces[p].GetComponent<Goti_Status>().actionPhase = movable;
+                canMove |= movable;
             }
             if (canMove)
             {
