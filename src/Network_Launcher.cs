@@ -64,6 +64,8 @@ public class Network_Launcher : MonoBehaviour
         {
             yield return null;
         }
+        // The others' colours arrive through serialization, within a second.
+        yield return new WaitForSeconds(1f);
         gm.ShowColorChoose();
     }
 

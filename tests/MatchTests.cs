@@ -18,11 +18,13 @@ public class MatchTests
             World.Until(() => scene.game.ourPlayer, "our player");
             Assert.True(PhotonNetwork.isMasterClient);
             arenas.Add(Online_positions.instance.Arena_name);
-            scene.game.ReplayForOurPlayer();
-            World.Until(() => Money_handler.instance.MoneyScreen.activeInHierarchy, "the lobby");
+            if (i < 3) scene.game.ReplayForOurPlayer();
+            else World.Press("Quit");
+            World.Until(() => Money_handler.instance.MoneyScreen.activeInHierarchy && PhotonNetwork.connected, "the lobby");
         }
         Assert.Equal(new[] { "Graveyard", "Road", "Forest", "Graveyard" }, arenas);
         Assert.Equal(1, PlayerPrefs.GetInt("last_Arena_Online"));
+        Assert.Equal(1, PlayerPrefs.GetInt("PL_Loss"));
     }
 
     [Fact]
@@ -39,7 +41,7 @@ public class MatchTests
         World.Press("Red");
         World.Until(() => PhotonNetwork.room.IsVisible, "the room shown");
         using var bob = new Player("{\"PL_Money\": 1000, \"PL_Name\": \"Bob\", \"PL_Loss\": 3}", World.Port);
-        bob.Type("press Online", "press Fee 100", "press 2 Players", "wait 2", "press Blue");
+        bob.Type("press Online", "press Fee 100", "press 2 Players", "wait 4", "press Blue");
         World.Until(() => tm.gameStarted, "the match", 30f);
         World.Until(() => gm.blueName.text == "Bob", "the other player's name");
         Turn_Synchronization me = gm.ourPlayer.GetComponent<Turn_Synchronization>();
@@ -96,6 +98,12 @@ public class MatchTests
         Assert.Equal(1100, PlayerPrefs.GetInt("PL_Money"));
         World.Until(() => bob.Show().Contains("text Text_Greeting: Sorry!\ntext Text_Wins: 0\ntext Text_Losses: 4"), "the other player's loss");
         Assert.Contains("coins 1000, wins 0, losses 4", bob.Show());
+
+        // Main Menu leaves the match and puts every token back on its start spot.
+        World.Press("Main Menu");
+        World.Until(() => Money_handler.instance.MoneyScreen.activeInHierarchy, "the lobby");
+        for (int i = 0; i < 4; i++) Assert.Equal(PositionManager.instance.Red1.transform.GetChild(i).position, red[i].position);
+        Assert.DoesNotContain(true, GlobalPosition.instance.Occupied_Positions);
     }
 
     static void Roll(Turn_Synchronization me, int face)
