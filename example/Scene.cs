@@ -227,6 +227,7 @@ public class Scene
         Btn("Hide Banner", menu, ads.HideBanner);
         Btn("Show Banner", menu, ads.UnhideBanner);
         Btn("More Games", menu, ads.open);
+        Btn("Reload Ads", menu, ads.start);
 
         // Shop.
         In_App_Purchase_Manager store = Obj("Store", canvas).AddComponent<In_App_Purchase_Manager>();
