@@ -133,12 +133,6 @@ public static class PhotonNetwork
             EngineLoop.Send(c, "OnPhotonSerializeView", stream, new PhotonMessageInfo());
     }
 
-    static void Broadcast(string callback)
-    {
-        foreach (Component c in EngineLoop.components.OfType<UnityEngine.MonoBehaviour>().Where(m => m.enabledState).ToArray())
-            EngineLoop.Send(c, callback);
-    }
-
     static void LeftRoom()
     {
         room = null;
@@ -174,11 +168,11 @@ public static class PhotonNetwork
                 room = new Room();
                 for (int i = 0; i < m.actors.Length; i++) players.Add(new PhotonPlayer { ID = m.actors[i], NickName = m.names[i] });
                 foreach (Msg o in m.objects) Create(o);
-                Broadcast("OnJoinedRoom");
+                EngineLoop.SendAll("OnJoinedRoom");
                 break;
-            case "joinfail": Broadcast("OnPhotonRandomJoinFailed"); break;
-            case "leftroom": Broadcast("OnLeftRoom"); break;
-            case "disconnected": Broadcast("OnDisconnectedFromPhoton"); break;
+            case "joinfail": EngineLoop.SendAll("OnPhotonRandomJoinFailed"); break;
+            case "leftroom": EngineLoop.SendAll("OnLeftRoom"); break;
+            case "disconnected": EngineLoop.SendAll("OnDisconnectedFromPhoton"); break;
             case "lost":
                 if (m.num == connection) Disconnect();
                 break;
