@@ -51,7 +51,6 @@ public class AdMob_Manager : MonoBehaviour    //DontDestroyOnLoad
 
     void Awake()
     {
-        instance = this;
         // The first instance to wake stays; any later copy, such as one from a reloaded scene,
         // destroys itself.
         if (_instance != null)                             // If there is an instance, and it's not me, delete myself.
@@ -61,6 +60,7 @@ public class AdMob_Manager : MonoBehaviour    //DontDestroyOnLoad
         else
         {
             _instance = this;
+            instance = this;
         }
     }
     void Start()
@@ -125,7 +125,11 @@ public class AdMob_Manager : MonoBehaviour    //DontDestroyOnLoad
 
     #region Ad Request functions
     public void RequestInterstitial() {
+#if UNITY_IOS
+		string adUnitID = interIDIOS;
+#else
 		string adUnitID = interIDAndroid;
+#endif
 		myInterstitial = new GoogleMobileAds.Api.InterstitialAd(adUnitID);
 
 		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
@@ -133,7 +137,15 @@ public class AdMob_Manager : MonoBehaviour    //DontDestroyOnLoad
 	}
 	
 	public void RequestBanner(){
+#if UNITY_IOS
+		string adUnitID = bannerIDIOS;
+#else
 		string adUnitID = bannerIDAndroid;
+#endif
+		// The banner this one replaces is destroyed, not left on screen.
+		if (bView != null) {
+			bView.Destroy();
+		}
 
 		bView = new GoogleMobileAds.Api.BannerView(adUnitID, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom); 
 		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
@@ -147,7 +159,11 @@ public class AdMob_Manager : MonoBehaviour    //DontDestroyOnLoad
 	/// Ads will start requesting when this function is called
 	/// </summary>
 	void RequestRewardedVideo() {
+#if UNITY_IOS
+		string adUnitId = rewardedIDIOS;
+#else
 		string adUnitId = rewardedIDAndroid;
+#endif
 		
 		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
 		// Load the rewarded video ad with the request.
@@ -216,9 +232,13 @@ public class AdMob_Manager : MonoBehaviour    //DontDestroyOnLoad
 	/// Hides the banner ad
 	/// </summary>
 	public void HideBanner(){
-		// This only sets the flag that Update and UnhideBanner read.
+		// The banner is hidden and stays so, as Update does not request it again, until UnhideBanner.
 		if (!bannerHidden) {
 			bannerHidden = true;
+			usingBanner = false;
+			if (bView != null) {
+				bView.Hide();
+			}
 		}
 	}
 	
@@ -229,6 +249,7 @@ public class AdMob_Manager : MonoBehaviour    //DontDestroyOnLoad
 		if (bannerHidden) {
 			bView.Show();
 			bannerHidden = false;
+			usingBanner = true;
 		}
 	}
 	#endregion

@@ -251,7 +251,7 @@ public class Game_Manager : MonoBehaviour
                 foreach (Network_Synchronization ns in allNS)
                 {
                     Debug.Log("stopchecking7878");
-                    if (ns.GetComponent<Turn_Synchronization>().currentStatus == Turn_Synchronization.typeOfTurns.won)
+                    if (ns != null && ns.GetComponent<Turn_Synchronization>().currentStatus == Turn_Synchronization.typeOfTurns.won)
                     {
                         Debug.Log("stopchecking");
                         winningUI.SetActive(true);
@@ -403,12 +403,12 @@ public class Game_Manager : MonoBehaviour
     {
         for (int i = 0; i < noOfPlayers; i++)
         {
-            Debug.Log("Checking syncColor on " + (i + 1) + ":" + allPs[i].NickName);
+            Debug.Log("Checking syncColor on " + (i + 1) + ":" + allNS[i].photonView.owner.NickName);
             if (allNS[i].syncColor == 1)
             {
                 Debug.Log("color found = " + 1);
                 redName.gameObject.SetActive(true);
-                redName.text = allPs[i].NickName;
+                redName.text = allNS[i].photonView.owner.NickName;
                 if (usedtouch.instance.redevent)
                 {
                     Debug.Log(usedtouch.instance.redevent);
@@ -427,7 +427,7 @@ public class Game_Manager : MonoBehaviour
             {
                 Debug.Log("color found = " + 2);
                 blueName.gameObject.SetActive(true);
-                blueName.text = allPs[i].NickName;
+                blueName.text = allNS[i].photonView.owner.NickName;
                 if (usedtouch.instance.blueevent)
                 {
                     bluepiece1.SetActive(true);
@@ -444,7 +444,7 @@ public class Game_Manager : MonoBehaviour
             {
                 Debug.Log("color found = " + 3);
                 greenName.gameObject.SetActive(true);
-                greenName.text = allPs[i].NickName;
+                greenName.text = allNS[i].photonView.owner.NickName;
                 if (usedtouch.instance.greenevent)
                 {
                     greenPiece1.SetActive(true);
@@ -461,7 +461,7 @@ public class Game_Manager : MonoBehaviour
             {
                 Debug.Log("color found = " + 4);
                 yellowName.gameObject.SetActive(true);
-                yellowName.text = allPs[i].NickName;
+                yellowName.text = allNS[i].photonView.owner.NickName;
                 if (usedtouch.instance.yelloevent)
                 {
                     yellowpiece1.SetActive(true);

@@ -22,6 +22,7 @@ public class myFBHolder : MonoBehaviour
 	public string FBUrl;
 	public bool autoMaticLOGIN;
 	bool triedLogging;
+	bool retriedPic, retriedName;
 	public bool loggedIn;
 	public UnityEngine.Texture imageData;
 
@@ -158,6 +159,9 @@ public class myFBHolder : MonoBehaviour
 			UIFBLoggedIn.SetActive (true);
 			UIFBNotLoggedIn.SetActive (false);
 
+			// Each login may retry each request once.
+			retriedPic = false;
+			retriedName = false;
 			// The picture and name requests run independently, and either callback may finish
 			// first.
 			FB.API ("me/picture?type=square&height=128&width=128", HttpMethod.GET, DealWithProfilePic);
@@ -222,9 +226,11 @@ public class myFBHolder : MonoBehaviour
 		if (result.Error != null) {
 
 			print ("Problem Getting Profile Pic");
-			// On error the picture is requested again by another URL form with no retry limit, so
-			// a lasting error keeps repeating the request.
-			FB.API (GetPictureURL ("me",128, 128), HttpMethod.GET, DealWithProfilePic);
+			// On a first error the picture is requested once more by another URL form.
+			if (!retriedPic) {
+				retriedPic = true;
+				FB.API (GetPictureURL ("me",128, 128), HttpMethod.GET, DealWithProfilePic);
+			}
 
 
 
@@ -255,8 +261,11 @@ public class myFBHolder : MonoBehaviour
 			print ("Problem Getting Profile Pic");
 			
 
-			// The retry has no limit, so a lasting error keeps repeating the request.
-			FB.API ("/me?fields=id,first_name",HttpMethod.GET,DealWithUserName);
+			// On a first error the name is requested once more.
+			if (!retriedName) {
+				retriedName = true;
+				FB.API ("/me?fields=id,first_name",HttpMethod.GET,DealWithUserName);
+			}
 
 
 			return;

@@ -31,6 +31,7 @@ public class LobbyTests
         gamePanel.SetActive(true);
         scene.game.redTaken = true;
         scene.game.greenTaken = true;
+        scene.game.blueTaken = scene.game.yellowTaken = false;
         scene.turns.currentTurn = 1;
         scene.turns.calledOnce = false;
         scene.turns.gameStarted = true;

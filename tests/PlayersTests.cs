@@ -29,4 +29,28 @@ public class PlayersTests
         cid.Type("press Red");
         Assert.DoesNotContain("Ann", cid.ShowUntil("text Red Name: Cid", "text Text: Waiting For other players", "room: Cid; 6 Physics Box"));
     }
+
+    [Fact]
+    public void EachNameStandsBesideItsOwnersColourWhateverOrderThePlayersArriveIn()
+    {
+        Scene scene = World.Start("{\"PL_Money\": 1000, \"PL_Name\": \"Ann\"}");
+        using var bob = new Player("{\"PL_Money\": 1000, \"PL_Name\": \"Bob\"}", World.Port);
+        bob.Type("press Online", "press Fee 100", "press 4 Players");
+        bob.ShowUntil("Colour Choice");
+        bob.Type("press Red", "wait 2");
+        bob.ShowUntil("text Red Name: Bob");
+
+        // Ann joins Bob's room, but her frames hold while Cid joins after her and spawns first.
+        World.Press("Online");
+        World.Press("Fee 100");
+        World.Press("4 Players");
+        using var cid = new Player("{\"PL_Money\": 1000, \"PL_Name\": \"Cid\"}", World.Port);
+        cid.Type("press Online", "press Fee 100", "press 4 Players");
+        cid.ShowUntil("room: Bob, Ann, Cid");
+        World.Until(() => scene.game.colorChoosingInterface.activeSelf, "the colour choice");
+        World.Press("Blue");
+        World.Until(() => cid.Show().Contains("Colour Choice"), "Cid's colour choice");
+        cid.Type("press Green");
+        World.Until(() => cid.Show().Contains("text Red Name: Bob\ntext Blue Name: Ann\ntext Green Name: Cid"), "each name beside its colour", 30f);
+    }
 }

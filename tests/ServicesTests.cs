@@ -23,6 +23,24 @@ public class ServicesTests
     }
 
     [Fact]
+    public void AHiddenBannerStaysHiddenUntilShownAgain()
+    {
+        World.Start("{}");
+        World.Press("Show Banner");
+        World.Frames(0.2f);
+        System.IO.TextWriter console = Console.Out;
+        var screen = new System.IO.StringWriter();
+        Console.SetOut(screen);
+        World.Press("Hide Banner");
+        World.Frames(0.2f);
+        Assert.EndsWith(" hidden", screen.ToString().TrimEnd());
+        World.Press("Show Banner");
+        World.Frames(0.2f);
+        Console.SetOut(console);
+        Assert.EndsWith(" shown at the bottom", screen.ToString().TrimEnd());
+    }
+
+    [Fact]
     public void StoreRefusesUnpaidPurchasesAndPaysApprovedOnes()
     {
         Scene scene = World.Start("{\"PL_Money\": 10}");

@@ -79,6 +79,7 @@ namespace GoogleMobileAds.Api
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
         public void LoadAd(AdRequest request) => Load(adUnitId, () => { if (!onScreen) Show(); });
         public void Show() { onScreen = true; Console.WriteLine("[Ads] banner " + adUnitId + " shown at the bottom"); }
+        public void Hide() { onScreen = false; Console.WriteLine("[Ads] banner " + adUnitId + " hidden"); }
         public void Destroy() { onScreen = false; Console.WriteLine("[Ads] banner " + adUnitId + " destroyed"); }
     }
 

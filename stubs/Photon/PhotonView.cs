@@ -11,6 +11,9 @@ public class PhotonView : UnityEngine.MonoBehaviour
     /// <summary>True on the owner's client; objects owned by the room belong to the master client.</summary>
     public bool isMine => ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.actor;
 
+    /// <summary>The player in the room who owns this view; none for objects owned by the room.</summary>
+    public PhotonPlayer owner => Array.Find(PhotonNetwork.playerList, p => p.ID == ownerId);
+
     /// <summary>PhotonTargets.All runs the [PunRPC] method here at once and on every other client's copy.</summary>
     public void RPC(string methodName, PhotonTargets target, params object[] parameters) =>
         PhotonNetwork.Rpc(this, methodName, parameters);
