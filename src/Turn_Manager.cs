@@ -53,7 +53,7 @@ public class Turn_Manager : MonoBehaviour
         diceOutputText.text = "-";  
     }
 
-    bool givinAn = false;
+    bool givingAnnouncement = false;
     // Update is called once per frame
     void Update()
     {
@@ -138,7 +138,7 @@ public class Turn_Manager : MonoBehaviour
 
             // While an announcement is showing, the turn label is left alone so the message is not
             // overwritten each frame.
-            if (!givinAn)
+            if (!givingAnnouncement)
             {
                 if (currentTurn == 1)
                 {
@@ -181,11 +181,11 @@ public class Turn_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// The message stays until EndTurn or RepeatTurn clears givinAn.
+    /// The message stays until EndTurn or RepeatTurn clears givingAnnouncement.
     /// </summary>
     public void GiveAnnouncement(string s)
     {
-        givinAn = true;
+        givingAnnouncement = true;
         turnTXT.text = s;
     }
 
@@ -212,7 +212,7 @@ public class Turn_Manager : MonoBehaviour
     IEnumerator EndTurn(float f)
     {
         yield return new WaitForSeconds(f);
-        givinAn = false; 
+        givingAnnouncement = false; 
         Debug.Log("\nEnding Turn");
         currentTurn++;
         Debug.Log(currentTurn + "'s turn");  
@@ -229,16 +229,14 @@ public class Turn_Manager : MonoBehaviour
     {
 
         yield return new WaitForSeconds(f);
-        givinAn = false; 
+        givingAnnouncement = false; 
         Debug.Log("\nRepeating last turn");
         timer = timePerTurn;
-        bool ours = gm.ourPlayer.GetComponent<PhotonView>().isMine;
-
-        if (ours)
+        if (gm.ourPlayer.GetComponent<PhotonView>().isMine)
         {
             gm.ourPlayer.GetComponent<Turn_Synchronization>().MinorReset();
 
-            gm.ourPlayer.GetComponent<Turn_Synchronization>().syncCurrentStatus = 2;
+            gm.ourPlayer.GetComponent<Turn_Synchronization>().syncCurrentStatus = (int)Turn_Synchronization.typeOfTurns.rollDice;
         }
 
 
