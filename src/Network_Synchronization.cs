@@ -92,13 +92,13 @@ public class Network_Synchronization : Photon.MonoBehaviour {
                 syncArena = PlayerPrefs.GetInt("last_Arena_Online");
                 print("-------------> "+ syncArena);
 				myPM.SetArena(syncArena);
-				int ia = syncArena + 1;
+				int nextArena = syncArena + 1;
 				Debug.Log("last arean online");
 
-				if (ia == 3)
-					ia = 0;
+				if (nextArena == 3)
+					nextArena = 0;
 
-                PlayerPrefs.SetInt("last_Arena_Online",ia);
+                PlayerPrefs.SetInt("last_Arena_Online",nextArena);
 
 				
 			}
@@ -285,9 +285,8 @@ public class Network_Synchronization : Photon.MonoBehaviour {
 	{
 		rollingDice = false;
 		Debug.Log ("stopdice");
-		int diceOut = (int)syncDiceOutput;
-		Debug.Log (diceOut);
-		online.StopDice(diceOut);
+		Debug.Log (syncDiceOutput);
+		online.StopDice(syncDiceOutput);
 
 
 	}
