@@ -125,20 +125,20 @@ public class Game_Manager : MonoBehaviour
             }
             else if (allPs.Length == 2 && waitingForPlayers)
             {
-                int thisInt = 0;
+                int playersWithColor = 0;
                 if (allNS.Length == noOfPlayers)
                 {
                     foreach (Network_Synchronization ns in allNS)
                     {
                         if (ns.syncColorTaken)
                         {
-                            thisInt++;
+                            playersWithColor++;
                         }
                         else
                         {
                             Debug.Log("Can't start game because some players are still picking color");
                         }
-                        if (thisInt == noOfPlayers)
+                        if (playersWithColor == noOfPlayers)
                         {
                             Debug.Log("Now all players have picked colors , so game must begin!");
                             waitingForPlayers = false;
@@ -223,20 +223,20 @@ public class Game_Manager : MonoBehaviour
             }
             else if (allPs.Length == 4 && waitingForPlayers)
             {
-                int thisInt = 0;
+                int playersWithColor = 0;
                 if (allNS.Length == noOfPlayers)
                 {
                     foreach (Network_Synchronization ns in allNS)
                     {
                         if (ns.syncColorTaken)
                         {
-                            thisInt++;
+                            playersWithColor++;
                         }
                         else
                         {
                             Debug.Log("Can't start game because some players are still picking color");
                         }
-                        if (thisInt == noOfPlayers)
+                        if (playersWithColor == noOfPlayers)
                         {
                             Debug.Log("Now all players have picked colors , so game must begin!");
                             waitingForPlayers = false;
