@@ -34,10 +34,10 @@ public class Money_handler : MonoBehaviour
             Disable_amount_Screen();        
         }   
     }
-    public void Player_wins_amount(int Credic_amount)
+    public void Player_wins_amount(int Credit_amount)
     {      
         int amt = PlayerPrefs.GetInt("PL_Money");
-        amt += Credic_amount;
+        amt += Credit_amount;
         PlayerPrefs.SetInt("PL_Money",amt); 
     }
     public void Disable_amount_Screen()
