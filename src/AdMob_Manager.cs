@@ -315,11 +315,9 @@ public class AdMob_Manager : MonoBehaviour    //DontDestroyOnLoad
         PlayerPrefs.SetInt("PL_Money", money);
         Debug.Log(money);
 
-        string type = args.Type;
-        double amount = args.Amount;
         print(
             "HandleRewardBasedVideoRewarded event received for "
-                        + amount.ToString() + " " + type);
+                        + args.Amount.ToString() + " " + args.Type);
     }
 
     public void HandleOnAdLeavingApplication(object sender, System.EventArgs args)
