@@ -16,9 +16,7 @@ public class Warning_pop_ups : MonoBehaviour
     {
         // systemMemorySize is total installed memory in megabytes, so the prompt shows below
         // roughly 2 GB.
-        long avaliable_ram = SystemInfo.systemMemorySize;
-
-        if(avaliable_ram < 2100)
+        if(SystemInfo.systemMemorySize < 2100)
         {
             Warning_pop_up_obj.SetActive(true);
         }
